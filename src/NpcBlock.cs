@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NpcBlock : MonoBehaviour {
+
+	private void OnTriggerEnter2D(Collider2D col) 
+	{
+        if (col.CompareTag("Player"))
+		{
+			// Deactivates itself, so it fires once. It needs an NpcSkull in a parent.
+			gameObject.SetActive(false);
+			GetComponentInParent<NpcSkull>().interationBlock();
+		}
+	}
+}

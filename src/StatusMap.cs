@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class StatusMap : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

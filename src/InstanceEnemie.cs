@@ -1,4 +1,3 @@
-using MEC;
 using TMX;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System;
-using MovingPlatforms;
 using TMX;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using MEC;
 using TMX;
 using UnityEngine;
 using UnityEngine.UI;

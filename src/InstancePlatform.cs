@@ -1,4 +1,3 @@
-using MovingPlatforms;
 using TMX;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,0 +1,5 @@
+public interface ICollectItem
+{
+    TCollectItem type { get; }
+    int coins { get; }
+}

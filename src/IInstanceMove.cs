@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IInstanceMove
+{
+    void instanceMove(Vector3 pos);
+}

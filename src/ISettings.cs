@@ -1,0 +1,7 @@
+/// <summary>
+/// A settings asset; initSettings applies the values stored in GameMaster.saveSettings.
+/// </summary>
+public interface ISettings
+{
+    void initSettings();
+}

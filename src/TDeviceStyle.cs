@@ -1,0 +1,1 @@
+public enum TDeviceStyle { Keyboard, Xbox, Playstation, Other }

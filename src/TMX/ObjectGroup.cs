@@ -1,0 +1,8 @@
+namespace TMX
+{
+    public class ObjectGroup
+    {
+        public string name;
+        public Object[] objects;
+    }
+}

@@ -1,0 +1,1 @@
+public enum TypeBox { basic, explosive, treasure }

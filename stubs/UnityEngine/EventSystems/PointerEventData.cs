@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine (not its code): the data sent with a pointer event.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+    }
+}

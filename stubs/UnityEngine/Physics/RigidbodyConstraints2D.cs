@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine (not its code): the axes a Rigidbody2D is held on.
+namespace UnityEngine
+{
+    [System.Flags]
+    public enum RigidbodyConstraints2D
+    {
+        None = 0,
+        FreezePositionX = 1,
+        FreezePositionY = 2,
+        FreezeRotation = 4,
+        FreezeAll = 7
+    }
+}

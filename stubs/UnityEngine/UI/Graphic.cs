@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine (not its code): the base of UI graphics (nothing is drawn).
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+}

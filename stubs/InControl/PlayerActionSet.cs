@@ -8,7 +8,7 @@ namespace InControl {
 
 		// When set, only this device drives the pad bindings.
 		public InputDevice Device { get; set; }
-		public InputDevice ActiveDevice { get { return lastDevice ?? InputManager.ActiveDevice; } }
+		public InputDevice ActiveDevice { get { return lastDevice ?? InputDevice.Null; } }
 
 		protected PlayerActionSet() {
 			InputManager.addActionSet(this);

@@ -238,11 +238,11 @@ internal static class MapScene
         e.cols = g.AddComponent<Colliders>();
         e.cols.rigb = rb;
         GameObject hit = obj("hit", g);
-        hit.layer = Sensor;
+        hit.layer = EnemyHit;
         box(hit, .5f, .4f, 0, .15f, true);
         hit.AddComponent<SetHit>().pawn = e;
         e.cols.water = sensor(g, "water", e, 0, .15f, .1f, .1f, "water", 1 << Water, true);
-        e.cols.view = sensor(g, "view", e, -1.5f, .25f, 2.5f, .4f);
+        e.cols.view = sensor(g, "view", e, -1.5f, .25f, 2.5f, .4f, "Untagged", 1, false, View);
         e.cols.wall = sensor(g, "wall", e, -.25f, .2f, .06f, .2f);
         e.cols.hole = sensor(g, "hole", e, -.3f, -.05f, .1f, .1f);
         return e;
@@ -252,7 +252,7 @@ internal static class MapScene
     {
         Bat b = enemy<Bat>("bat", .1f, 0);
         GameObject g = b.gameObject;
-        b.cols.awake = sensor(g, "awake", b, 0, 0, 4, 3, "Untagged", 1 << Hero);
+        b.cols.awake = sensor(g, "awake", b, 0, 0, 4, 3, "Untagged", 1 << Hero, false, View);
         b.cols.view.gameObject.SetActive(false);
         b.cols.water.gameObject.SetActive(false);
         b.alert = child(g, "alert", "alert", false);
@@ -281,7 +281,7 @@ internal static class MapScene
         if (roof)
         {
             s.cols.view.gameObject.SetActive(false);
-            s.cols.awake = sensor(g, "awake", s, 0, -1.55f, 2, 2.9f, "Untagged", 1 | 1 << Hero);
+            s.cols.awake = sensor(g, "awake", s, 0, -1.55f, 2, 2.9f, "Untagged", 1 | 1 << Hero, false, View);
             s.status.render.flipY = true;
             s.status.render.transform.localPosition = new Vector3(0, .1f, 0);
         }
@@ -367,7 +367,7 @@ internal static class MapScene
         InstanceWater water = instWater = obj("water").AddComponent<InstanceWater>();
         water.matWater = t.matWater;
         water.matGlow = new Material("glow");
-        shapes("water", Water, true, out water.prefBox, out water.prefPoly);
+        shapes("water", Water, false, out water.prefBox, out water.prefPoly);
         InstanceIce ice = obj("ice").AddComponent<InstanceIce>();
         shapes("ice", 0, false, out ice.prefBox, out ice.prefPoly);
         InstanceHide hide = hideShape(false), hidePoly = hideShape(true);

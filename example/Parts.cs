@@ -7,7 +7,7 @@ using UnityEngine.UI;
 internal static class Parts
 {
     // Layers: 0 Default (solid ground, boxes, platforms), 2 sensors and trigger zones, 4 water, 8 hero, 9 enemies, 11 items.
-    public const int Sensor = 2, Water = 4, Hero = 8, Enemy = 9, Item = 11;
+    public const int Sensor = 2, Water = 4, WaterSensor = 5, Hero = 8, Enemy = 9, EnemyHit = 10, Item = 11, View = 12;
 
     static Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
     static Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
@@ -60,11 +60,11 @@ internal static class Parts
 
     /// <summary>A child trigger box at (x, y) of size (w, h) that tells callback what it touches.</summary>
     public static Collider2DCheck sensor(GameObject parent, string name, Behaviour callback, float x, float y, float w, float h,
-        string tag = "Untagged", int mask = 1, bool triggers = false)
+        string tag = "Untagged", int mask = 1, bool triggers = false, int layer = Sensor)
     {
         GameObject g = obj(name, parent, x, y);
         g.tag = tag;
-        g.layer = Sensor;
+        g.layer = mask == 1 << Water ? WaterSensor : layer;
         box(g, w, h, 0, 0, true);
         Collider2DCheck c = g.AddComponent<Collider2DCheck>();
         c.callback = callback;

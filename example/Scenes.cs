@@ -19,6 +19,16 @@ public static class Scenes
 
     public static void register()
     {
+        // The project's layer collision matrix: water is felt only by water sensors (bodies pass through it), enemies'
+        // hit boxes and eyes only meet the hero, other sensors don't see pickups.
+        for (int l = 0; l < 32; l++)
+        {
+            Physics2D.IgnoreLayerCollision(Parts.Water, l, l != Parts.WaterSensor);
+            Physics2D.IgnoreLayerCollision(Parts.EnemyHit, l, l != Parts.Hero);
+            Physics2D.IgnoreLayerCollision(Parts.View, l, l != Parts.Hero);
+        }
+        Physics2D.IgnoreLayerCollision(Parts.Sensor, Parts.Item);
+        Physics2D.IgnoreLayerCollision(Parts.Item, Parts.Item);
         Engine.RegisterScene(menu, buildMenu);
         foreach (string map in maps) Engine.RegisterScene(map, () => MapScene.build(map));
     }

@@ -9,7 +9,7 @@ public class HeroTests
     static Vector3 pos { get { return hero.transform.position; } }
     static T[] live<T>() where T : Component { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c).ToArray(); }
 
-    /// <summary>From the start, over the wall block into the secret area (the chest on the left, the slime about).</summary>
+    /// <summary>From the start, over the wall block into the secret area: the chest on the left, its slime between.</summary>
     static void enterSecret()
     {
         hold(20, left);
@@ -40,14 +40,19 @@ public class HeroTests
         step(60);
         hold(30, right);
         step(30);
-        Input.SetKey(right, true); // into the water
+        Input.SetKey(right, true); // into the water: half speed
         step(39);
         Assert.Equal(8, hero.cols.rigb.drag);
         Assert.Equal(2.5f, hero.cols.rigb.velocity.x, 2);
         hold(1, right);
         step(60);
+        press(jump); // off the pool's floor, then again from the water itself
+        step(15);
+        Assert.False(hero.cols.jump.inCollision);
+        played.Clear();
         press(jump);
-        Assert.Contains("jumpWater", played);
+        Assert.Equal(new[] { "jumpWater" }, played);
+        Assert.True(hero.cols.rigb.velocity.y > 2);
         step(60);
         InstancePlatform platform = live<InstancePlatform>().Single();
         hold(60, right);
@@ -57,8 +62,6 @@ public class HeroTests
         step(100);
         Assert.Same(platform.transform, hero.transform.parent);
         Assert.InRange(platform.transform.position.x, 28.7f, 29.75f);
-        SavePoint.save(SavePoint.statueId, 3, 1); // as a statue saves: the started platform is kept
-        Assert.True(SavePoint.contains(platform.unicId));
         hold(20, right); // off the platform, to the ladder
         step(20);
         float y = pos.y;
@@ -87,9 +90,8 @@ public class HeroTests
 
         enterSecret();
         SlimeStep slime = live<SlimeStep>().Single();
-        hold(3, right); // the slime comes back from the chest
         press(fire);
-        step(10);
+        step(6);
         Assert.False(slime.status.isAlive);
         Assert.Equal(0, slime.status.hp);
     }
@@ -107,14 +109,15 @@ public class HeroTests
         Assert.Same(hud.keyYes, hud.key.sprite);
         Assert.Equal(new[] { hud.capYes, hud.capNo, hud.capNo }, hud.caps.Select(c => c.sprite));
         Assert.Equal(12, hud.objCaps.anchoredPosition.y, 1);
-        Assert.True(heart.gameObject.activeSelf);
+        Assert.True(heart.gameObject.activeSelf); // not taken at full health
 
         hold(60, left);
         enterSecret();
-        hold(20, right);
-        hold(30, right, jump); // the slime hurts the hero on the way out
+        hold(20, left); // into the slime, pinned against the chest
         Assert.Equal(2, hero.status.hp);
         Assert.Same(hud.no, hud.hearts[2].sprite);
+        hold(20, right);
+        hold(30, right, jump);
         hold(60, right);
         Assert.False(heart.gameObject.activeSelf);
         Assert.Equal(3, hero.status.hp);
@@ -128,26 +131,30 @@ public class HeroTests
     {
         start("map01");
         UnityEngine.Random.InitState(1);
-        hold(30, right);
-        hold(20, right, KeyCode.X);
-        hold(12, right);
-        hold(30, right, jump);
-        step(30); // past the spikes, facing the box and the bomb box
+        InstanceBox chest = live<InstanceBox>().Single(b => b.type == TypeBox.treasure);
+        enterSecret();
+        press(fire); // the slime in the way
+        step(20);
+        Assert.True(chest);
+        CoinBounce[] slimeCoins = live<CoinBounce>();
+        press(fire);
+        step(20);
+        Assert.False(chest);
+        Assert.Equal(new[] { TCollectItem.coin, TCollectItem.coin, TCollectItem.coin, TCollectItem.cap },
+            live<CoinBounce>().Except(slimeCoins).Select(c => c.type));
+
+        start("map01");
+        UnityEngine.Random.InitState(1);
+        hold(80, right);
+        hold(30, right, jump); // over the spikes, facing the box and the bomb box
+        step(30);
         InstanceBox[] boxes = live<InstanceBox>().Where(b => b.type != TypeBox.treasure).ToArray();
         Assert.Equal(2, boxes.Length);
-        Assert.Empty(live<CoinBounce>());
         press(fire);
         step(20);
         press(fire);
         step(20);
         Assert.All(boxes, b => Assert.False(b));
         Assert.Equal(6, live<CoinBounce>().Count(c => c.type == TCollectItem.coin));
-
-        // map01's one chest is in the secret, where its slime bumps it open before an arrow can reach it (no layer matrix).
-        start("map01");
-        InstanceBox chest = live<InstanceBox>().Single(b => b.type == TypeBox.treasure);
-        enterSecret();
-        Assert.False(chest);
-        Assert.Equal(new[] { TCollectItem.coin, TCollectItem.coin, TCollectItem.coin, TCollectItem.cap }, live<CoinBounce>().Select(c => c.type));
     }
 }

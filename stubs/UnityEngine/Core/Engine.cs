@@ -290,7 +290,7 @@ namespace UnityEngine
             r.stack.Push(routine);
             routines.Add(r);
             advance(r);
-            return new Coroutine(() => r.done);
+            return new Coroutine();
         }
         internal static void stopCoroutines(MonoBehaviour mb)
         {
@@ -305,7 +305,7 @@ namespace UnityEngine
                 if (!r.owner) { routines.Remove(r); continue; }
                 object w = r.wait;
                 bool go = phase == 0 ? w is WaitForFixedUpdate : phase == 2 ? w is WaitForEndOfFrame
-                    : w == null ? r.frame < Time.frameCount : w is WaitForSeconds s ? s.until <= Time.time : w is Coroutine c && c.finished();
+                    : w == null && r.frame < Time.frameCount;
                 if (go) advance(r);
             }
         }
@@ -321,7 +321,6 @@ namespace UnityEngine
                 if (!more) { r.stack.Pop(); continue; }
                 if (e.Current is IEnumerator nested) { r.stack.Push(nested); continue; }
                 r.wait = e.Current;
-                if (r.wait is WaitForSeconds s) s.until = Time.time + s.seconds;
                 r.frame = Time.frameCount;
                 return;
             }

@@ -12,8 +12,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return now.Contains(key) && !last.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return !now.Contains(key) && last.Contains(key); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 
         public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
         public static void SetMouseButton(int button, bool down) { SetKey(KeyCode.Mouse0 + button, down); }

@@ -11,6 +11,7 @@ namespace UnityEngine
         public static Vector2 gravity = new Vector2(0, -9.81f);
         public static bool queriesHitTriggers;
         static HashSet<long> ignored = new HashSet<long>();
+        static bool[] layersIgnored = new bool[32 * 32];
         static Dictionary<long, Collider2D[]> touching = new Dictionary<long, Collider2D[]>();
 
         [ModuleInitializer]
@@ -23,6 +24,16 @@ namespace UnityEngine
             if (collider1 == null || collider2 == null) return;
             if (ignore) ignored.Add(key(collider1, collider2));
             else ignored.Remove(key(collider1, collider2));
+        }
+
+        /// <summary>The project's layer collision matrix: colliders on these layers neither touch nor trigger.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            layersIgnored[layer1 * 32 + layer2] = layersIgnored[layer2 * 32 + layer1] = ignore;
+        }
+        static bool apart(Collider2D a, Collider2D b)
+        {
+            return layersIgnored[a.gameObject.layer * 32 + b.gameObject.layer] || ignored.Contains(key(a, b));
         }
 
         static List<Collider2D> query(int layerMask)
@@ -91,7 +102,7 @@ namespace UnityEngine
 
         static bool solidPair(int s, int o, Rigidbody2D rb)
         {
-            return !cols[o].isTrigger && !ReferenceEquals(bodies[o], rb) && !ignored.Contains(key(cols[s], cols[o]));
+            return !cols[o].isTrigger && !ReferenceEquals(bodies[o], rb) && !apart(cols[s], cols[o]);
         }
 
         static void move(Rigidbody2D rb, float dt)
@@ -169,7 +180,7 @@ namespace UnityEngine
                     Collider2D a = cols[i], b = cols[j];
                     if (j == i || (bodies[j] != null && j < i) || ReferenceEquals(bodies[i], bodies[j]) || (!a.isTrigger && !b.isTrigger)) continue;
                     long k = key(a, b);
-                    if (!ignored.Contains(k) && meet(mins[i], maxs[i], mins[j], maxs[j]) && fits(a, mins[j], maxs[j]) && fits(b, mins[i], maxs[i]))
+                    if (!apart(a, b) && meet(mins[i], maxs[i], mins[j], maxs[j]) && fits(a, mins[j], maxs[j]) && fits(b, mins[i], maxs[i]))
                         now[k] = new[] { a, b };
                 }
             }

@@ -26,6 +26,7 @@ static class TestWorld
         set(typeof(SavePoint), "mapId", "");
         set(typeof(StatusHud), "numCoins", 0);
         SavePoint.statueId = 0;
+        StatsCurrent.init(true);
         SaveMaster.currentLevel = 0;
         GameMaster._saveSettings = null;
         InputGame.opControler = InputGame.opLayout = 0;

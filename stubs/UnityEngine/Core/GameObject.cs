@@ -7,7 +7,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         [NonSerialized] internal List<Component> components = new List<Component>();
-        [NonSerialized] internal bool isPrefab, dontDestroy, awake;
+        [NonSerialized] internal bool isPrefab, dontDestroy;
         [NonSerialized] internal int order;
         [NonSerialized] Transform _transform;
         [NonSerialized] internal bool _active = true;

@@ -105,7 +105,8 @@ public static class Program
         if (menu) s += " | menu " + menu.name + (sel ? " > " + sel.name + value(sel) : "")
             + string.Concat(menu.GetComponentsInChildren<ButtonLevel>().Select(l => " " + l.name + ":" + l.image.sprite.name + (l.star.gameObject.activeSelf ? "*" : "")));
         Player p = find<Player>();
-        if (p) s += string.Format(CultureInfo.InvariantCulture, " | hero ({0:F2},{1:F2}) {2}", p.transform.position.x, p.transform.position.y, p.anim.currentState);
+        if (p) s += string.Format(CultureInfo.InvariantCulture, " | hero ({0:F2},{1:F2}) {2} | camera ({3:F2},{4:F2}) size {5:F2}", p.transform.position.x,
+            p.transform.position.y, p.anim.currentState, p.camera.transform.position.x, p.camera.transform.position.y, p.camera.orthographicSize);
         HUD h = find<HUD>();
         if (h) s += " | hearts " + h.hearts.Count(i => i.sprite == h.yes) + " coins " + h.textCoins.text + " caps " + h.caps.Count(i => i.sprite == h.capYes)
             + " key " + (!h.key.gameObject.activeSelf ? "-" : h.key.sprite == h.keyYes ? "yes" : "no");

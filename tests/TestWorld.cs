@@ -17,6 +17,7 @@ static class TestWorld
     public static string fresh()
     {
         Engine.Reset();
+        UnityEngine.Random.InitState(1);
         string folder = Directory.CreateTempSubdirectory().FullName;
         SteamRemoteStorage.folder = Path.Combine(folder, "remote");
         SteamUserStats.ResetAllStats(true);

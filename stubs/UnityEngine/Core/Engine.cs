@@ -51,10 +51,9 @@ namespace UnityEngine
         /// <summary>Objects made inside get their Awake and OnEnable after the action, as a scene load does.</summary>
         public static void Build(Action action)
         {
-            building++;
+            beginBuild();
             try { action(); }
-            finally { building--; }
-            if (building == 0) flushAwake();
+            finally { endBuild(); }
         }
 
         public static T Prefab<T>(T obj) where T : Object
@@ -130,8 +129,7 @@ namespace UnityEngine
             if (pendingScene != null) LoadScene(pendingScene);
         }
 
-        static bool runs(MonoBehaviour mb) { return mb.isActiveAndEnabled && !pendingDestroy(mb.gameObject); }
-        static bool pendingDestroy(GameObject go) { return destroys.Exists(d => d.Value == float.NegativeInfinity && (d.Key == go || d.Key is Component c && c.gameObject == go)); }
+        static bool runs(MonoBehaviour mb) { return mb.isActiveAndEnabled && !mb.doomed && !mb.gameObject.doomed; }
 
         static void pass(string message)
         {
@@ -183,9 +181,7 @@ namespace UnityEngine
 
         internal static void componentAdded(Component c)
         {
-            if (!(c is MonoBehaviour mb) || c.gameObject.isPrefab) return;
-            if (building > 0) pendingAwake.Add(mb);
-            else awaken(mb);
+            if (c is MonoBehaviour mb && !c.gameObject.isPrefab) defer(mb);
         }
         internal static void defer(MonoBehaviour mb) { if (building > 0) pendingAwake.Add(mb); else awaken(mb); }
         internal static void beginBuild() { building++; }
@@ -238,6 +234,7 @@ namespace UnityEngine
         internal static void destroy(Object obj, float t)
         {
             if (obj == null) return;
+            if (t <= 0) obj.doomed = true;
             destroys.Add(new KeyValuePair<Object, float>(obj, t > 0 ? Time.time + t : float.NegativeInfinity));
         }
 

@@ -6,6 +6,8 @@ namespace UnityEngine
     public class Object
     {
         [NonSerialized] internal bool isDestroyed;
+        /// <summary>Destroyed at the end of this frame: it gets no more messages before then.</summary>
+        [NonSerialized] internal bool doomed;
         [NonSerialized] string _name;
 
         public virtual string name { get { return _name; } set { _name = value; } }

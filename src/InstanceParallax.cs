@@ -31,7 +31,7 @@ public class InstanceParallax : MonoBehaviour, ItmxObject
 
         // type must look like "parallax.<x>x<y>", e.g. "parallax.4x1.5" gives mov (4, 1.5). A type
         // without '.' or 'x' throws here.
-        string[] vProp = oData.type.Split('.');
+        string[] vProp = oData.type.Split('.', 2);
         string[] valprop = vProp[1].Split('x');
         float.TryParse(valprop[0], out instance.mov.x);
         float.TryParse(valprop[1], out instance.mov.y);

@@ -13,12 +13,13 @@ public class SavePoint
     public static int numLifes;
     public static int key;
     public static int numCaps;
+    static int savedCaps;
     static List<uint> lEvents = new List<uint>();
     static List<uint> lNewEvents = new List<uint>();
 
     #region - public -
     /// <summary>
-    /// A new map resets everything. The same map, as on a reload, drops only unsaved events.
+    /// A new map resets everything. The same map, as on a reload, drops unsaved events and caps.
     /// StatsCurrent.init gets true when no statue was reached.
     /// </summary>
     public static void init(string mapId)
@@ -30,6 +31,7 @@ public class SavePoint
             numLifes = 0;
             key = 0;
             numCaps = 0;
+            savedCaps = 0;
             lEvents.Clear();
             lNewEvents.Clear();
             StatsCurrent.init(true);
@@ -37,18 +39,20 @@ public class SavePoint
         else if (SavePoint.mapId == mapId)
         {
             lNewEvents.Clear();
+            numCaps = savedCaps;
             StatsCurrent.init(statueId == 0);
         }
     }
 
     /// <summary>
-    /// Moves pending events into the saved list. numCaps is not touched here.
+    /// Moves pending events into the saved list and keeps numCaps for a reload.
     /// </summary>
     public static void save(uint statueId, int lifes, int key)
     {
         SavePoint.statueId = statueId;
         SavePoint.numLifes = lifes;
         SavePoint.key = key;
+        savedCaps = numCaps;
         // save events
         lEvents.AddRange(lNewEvents);
         lNewEvents.Clear();

@@ -66,19 +66,21 @@ public class RulesTests
         SavePoint.init("a:1x1");
         SavePoint.addEvent(10);
         SavePoint.addEvent(0);
+        SavePoint.numCaps = 1;
         SavePoint.save(3, 2, 1);
         SavePoint.addEvent(20);
+        SavePoint.numCaps = 2;
         SavePoint.addPermanentEvent(30);
         Assert.False(SavePoint.wasSaved);
 
         SavePoint.init("a:1x1");
         Assert.True(SavePoint.contains(10) && SavePoint.contains(30) && SavePoint.wasSaved);
         Assert.False(SavePoint.contains(20) || SavePoint.contains(0));
-        Assert.Equal((3u, 2, 1), (SavePoint.statueId, SavePoint.numLifes, SavePoint.key));
+        Assert.Equal((3u, 2, 1, 1), (SavePoint.statueId, SavePoint.numLifes, SavePoint.key, SavePoint.numCaps));
 
         SavePoint.init("b:1x1");
         Assert.False(SavePoint.contains(10) || SavePoint.contains(30));
-        Assert.Equal(0u, SavePoint.statueId);
+        Assert.Equal((0u, 0), (SavePoint.statueId, SavePoint.numCaps));
     }
 
     [Fact]

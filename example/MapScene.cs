@@ -83,6 +83,7 @@ internal static class MapScene
         cols.ice = sensor(g, "ice", p, 0, 0, .24f, .06f, "ice");
         cols.ladder = sensor(g, "ladder", p, 0, .22f, .02f, .4f, "ladder", 1, true);
         cols.mushroom = sensor(g, "mushroom", p, 0, .03f, .24f, .08f, "mushroom", 1, true);
+        cols.jump.delayOverlap = cols.ice.delayOverlap = .02f; // looked at again each frame, so a seam under the feet keeps the ground
 
         GameObject look = obj("sprite", g);
         status.render = sr(look, "hero");
@@ -110,6 +111,9 @@ internal static class MapScene
         follow.distance = 10;
         cam.AddComponent<Zoom>().vCamera = new[] { p.camera };
         p.fly = obj("fly", g, 0, .5f).transform;
+        TargetFollow fly = p.fly.gameObject.AddComponent<TargetFollow>();
+        fly.target = g.transform;
+        fly.offset = p.fly.localPosition;
         p.steps = obj("steps", g).AddComponent<AudioSource>();
         p.steps.clip = clip("step");
         p.prefSplash = splash;
@@ -313,10 +317,12 @@ internal static class MapScene
         NpcSkull n = g.AddComponent<NpcSkull>();
         n.but = child(g, "but", "but", true, 0, .7f);
         n.text = bubble(g, out n.obj, 1);
+        n.obj.AddComponent<ObjScale>();
         n.bg = sr(n.obj, "bubble");
         n.left = sr(obj("left", n.obj), "bubbleL");
         n.right = sr(obj("right", n.obj), "bubbleR");
-        n.dots = child(n.obj, "dots", "dots");
+        n.dots = obj("dots", n.obj);
+        n.dots.AddComponent<DotsScale>().dots = new[] { -.1f, 0, .1f }.Select(x => sr(obj("dot", n.dots, x), "dot")).ToArray();
         n.lines = new[] { "skull1", "skull2", "skull3" };
         GameObject block = obj("block", g, 0, .5f);
         box(block, .2f, 1, 0, 0, true);
@@ -347,6 +353,7 @@ internal static class MapScene
         n.pos = obj("pos", g, 0, .3f).transform;
         n.but = obj("but", g, 0, 1.2f);
         n.but.AddComponent<TextMesh>().characterSize = .05f;
+        n.but.AddComponent<ObjScale2>();
         n.bg.render = n.but.AddComponent<MeshRenderer>();
         n.bg.bg = sr(obj("bg", n.but), "bubble");
         n.bg.left = sr(obj("left", n.but), "bubbleL");

@@ -103,7 +103,8 @@ public static class Program
         Menu menu = mm ? mm.menus.Find(m => m && m.gameObject.activeSelf) : null;
         GameObject sel = EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
         if (menu) s += " | menu " + menu.name + (sel ? " > " + sel.name + value(sel) : "")
-            + string.Concat(menu.GetComponentsInChildren<ButtonLevel>().Select(l => " " + l.name + ":" + l.image.sprite.name + (l.star.gameObject.activeSelf ? "*" : "")));
+            + string.Concat(menu.GetComponentsInChildren<ButtonLevel>().Select(l => " " + l.name + ":" + l.image.sprite.name + (l.star.gameObject.activeSelf ? "*" : "")
+                + (l.GetComponent<Button>().image.sprite == l.current ? "+current" : "")));
         Player p = find<Player>();
         if (p) s += string.Format(CultureInfo.InvariantCulture, " | hero ({0:F2},{1:F2}) {2} | camera ({3:F2},{4:F2}) size {5:F2}", p.transform.position.x,
             p.transform.position.y, p.anim.currentState, p.camera.transform.position.x, p.camera.transform.position.y, p.camera.orthographicSize);

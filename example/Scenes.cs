@@ -95,7 +95,7 @@ public static class Scenes
         Button b = control<Button>(menu, name, 40 - 40 * id, (id + 1).ToString(), sfx);
         ButtonLevel l = b.gameObject.AddComponent<ButtonLevel>();
         l.id = id;
-        l.image = b.GetComponent<Image>();
+        l.image = img(b.gameObject, "status", "levelOff");
         l.star = img(b.gameObject, "star", "star");
         l._on = spr("levelOn");
         l.off = spr("levelOff");

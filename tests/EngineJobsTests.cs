@@ -1,5 +1,6 @@
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -48,6 +49,25 @@ public class EngineJobsTests
         Assert.Equal(1, finished);
         Assert.Equal(1, scale.transform.localScale.x, 3);
         Assert.False(scale.enabled);
+
+        // The same effects on the example's objects: the hero's fly, the statue's prompt, the skull's bubble and dots.
+        TestWorld.start("map01");
+        Transform fly = TestWorld.hero.fly;
+        NpcBuy statue = Engine.objects.Select(g => g.GetComponent<NpcBuy>()).First(n => n != null);
+        TestWorld.hold(60, KeyCode.RightArrow);
+        TestWorld.step(20);
+        Assert.InRange(TestWorld.hero.transform.position.x - fly.position.x, 0, .5f);
+        Assert.InRange(statue.but.transform.localScale.x, 1.01f, 1.19f);
+        TestWorld.press(KeyCode.DownArrow);
+        TestWorld.hold(24, KeyCode.RightArrow);
+        TestWorld.hold(30, KeyCode.RightArrow, KeyCode.Space);
+        TestWorld.step(30);
+        TestWorld.hold(8, KeyCode.RightArrow);
+        TestWorld.step(20);
+        NpcSkull skull = Engine.objects.Select(g => g.GetComponent<NpcSkull>()).First(n => n != null);
+        Assert.InRange(skull.obj.transform.localScale.x, .2f, .8f);
+        float[] dots = skull.dots.GetComponentsInChildren<SpriteRenderer>().Select(d => d.transform.localScale.x).ToArray();
+        Assert.True(dots[0] > dots[1] && dots[1] > dots[2]);
     }
 
     [Fact]

@@ -40,6 +40,12 @@ public class HeroTests
         step(60);
         hold(30, right);
         step(30);
+        hold(2, right);
+        hold(5, left); // back from the ice's right seam: still grounded, sliding
+        step(30);
+        Assert.Equal("idle", hero.anim.currentState);
+        Assert.InRange(pos.x, 23.5f, 24.2f);
+        hold(30, right);
         Input.SetKey(right, true); // into the water: half speed
         step(39);
         Assert.Equal(8, hero.cols.rigb.drag);

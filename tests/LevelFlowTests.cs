@@ -50,10 +50,10 @@ public class LevelFlowTests
             step(10);
             return Scenes.maps.Select(m => live<MenuLevels>().Single().vLevels.Single(b => b.name == m).GetComponent<ButtonLevel>()).ToArray();
         }
-        string look(ButtonLevel b) { return b.image.sprite.name + (b.star.gameObject.activeSelf ? "*" : ""); }
+        string look(ButtonLevel b) { return b.image.sprite.name + (b.star.gameObject.activeSelf ? "*" : "") + (b.GetComponent<Button>().image.sprite == b.current ? "+current" : ""); }
 
         ButtonLevel[] b = open(0);
-        Assert.Equal(new[] { "levelCurrent", "levelLocked" }, b.Select(look));
+        Assert.Equal(new[] { "levelOff+current", "levelLocked" }, b.Select(look));
         Assert.False(b[1].GetComponent<Button>().interactable);
         Assert.Same(b[0].gameObject, selected);
         press(KeyCode.Escape);
@@ -61,13 +61,13 @@ public class LevelFlowTests
 
         SaveMaster.saveSlot.normalLevels[0].status = 2;
         b = open(0);
-        Assert.Equal(new[] { "levelCurrent*", "levelOff" }, b.Select(look));
+        Assert.Equal(new[] { "levelOn*+current", "levelOff" }, b.Select(look));
         Assert.True(b[1].GetComponent<Button>().interactable);
-        press(KeyCode.Escape);
-        step(10);
+        Engine.LoadScene(Scenes.menu); // as after playing map01
+        step(11);
 
         b = open(1);
-        Assert.Equal(new[] { "levelOn*", "levelCurrent" }, b.Select(look));
+        Assert.Equal(new[] { "levelOn*", "levelOff+current" }, b.Select(look));
         Assert.Same(b[1].gameObject, selected);
         press(KeyCode.Return);
         Assert.Equal("map02", Engine.sceneName);

@@ -243,7 +243,7 @@ internal static class MapScene
         e.cols.rigb = rb;
         GameObject hit = obj("hit", g);
         hit.layer = EnemyHit;
-        box(hit, .5f, .4f, 0, .15f, true);
+        box(hit, .6f, .4f, 0, .15f, true); // past the wall sensor: a walker hurts the hero before it turns at him
         hit.AddComponent<SetHit>().pawn = e;
         e.cols.water = sensor(g, "water", e, 0, .15f, .1f, .1f, "water", 1 << Water, true);
         e.cols.view = sensor(g, "view", e, -1.5f, .25f, 2.5f, .4f, "Untagged", 1, false, View);

@@ -136,7 +136,7 @@ public class HeroTests
     public void arrowsBreakBoxesIntoCoinsAndTheChestDropsACap()
     {
         start("map01");
-        UnityEngine.Random.InitState(1);
+        UnityEngine.Random.InitState(12);
         InstanceBox chest = live<InstanceBox>().Single(b => b.type == TypeBox.treasure);
         enterSecret();
         press(fire); // the slime in the way
@@ -148,6 +148,8 @@ public class HeroTests
         Assert.False(chest);
         Assert.Equal(new[] { TCollectItem.coin, TCollectItem.coin, TCollectItem.coin, TCollectItem.cap },
             live<CoinBounce>().Except(slimeCoins).Select(c => c.type));
+        step(130); // some fly above the map: its walls keep them in
+        Assert.All(live<CoinBounce>(), c => Assert.InRange(c.transform.position.y, -4.1f, 0));
 
         start("map01");
         UnityEngine.Random.InitState(1);

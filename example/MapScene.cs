@@ -369,14 +369,14 @@ internal static class MapScene
         t.matWater = new Material("water");
         t.prefTile = Engine.Prefab(sr(obj("tile"), "ground"));
         t.prefTileObject = Engine.Prefab(sr(obj("tileObject"), "ground"));
-        shapes("Untagged", 0, false, out t.prefBox, out t.prefPoly);
+        shapes("Untagged", 0, out t.prefBox, out t.prefPoly);
 
         InstanceWater water = instWater = obj("water").AddComponent<InstanceWater>();
         water.matWater = t.matWater;
         water.matGlow = new Material("glow");
-        shapes("water", Water, false, out water.prefBox, out water.prefPoly);
+        shapes("water", Water, out water.prefBox, out water.prefPoly);
         InstanceIce ice = obj("ice").AddComponent<InstanceIce>();
-        shapes("ice", 0, false, out ice.prefBox, out ice.prefPoly);
+        shapes("ice", 0, out ice.prefBox, out ice.prefPoly);
         InstanceHide hide = hideShape(false), hidePoly = hideShape(true);
         hide.prefBox = hidePoly.prefBox = hide.GetComponent<BoxCollider2D>();
         hide.prefPoly = hidePoly.prefPoly = hidePoly.GetComponent<PolygonCollider2D>();
@@ -413,11 +413,10 @@ internal static class MapScene
         return t;
     }
 
-    static void shapes(string tag, int layer, bool trigger, out BoxCollider2D box, out PolygonCollider2D poly)
+    static void shapes(string tag, int layer, out BoxCollider2D box, out PolygonCollider2D poly)
     {
-        box = Engine.Prefab(Parts.box(part(tag + "Box", tag, layer), 1, 1, 0, 0, trigger));
+        box = Engine.Prefab(Parts.box(part(tag + "Box", tag, layer), 1, 1));
         poly = Engine.Prefab(part(tag + "Poly", tag, layer).AddComponent<PolygonCollider2D>());
-        poly.isTrigger = trigger;
     }
 
     static InstanceHide hideShape(bool poly)

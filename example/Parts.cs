@@ -135,7 +135,6 @@ internal static class Parts
     public static ButtonStyleTable style()
     {
         ButtonStyleTable s = ScriptableObject.CreateInstance<ButtonStyleTable>();
-        s.colors = ColorBlock.defaultColorBlock;
         s.normal.font = s.dropDown.font = s.dropDownItem.font = new Font("font");
         s.normal.fontSize = 16;
         s.dropDown.fontSize = 14;

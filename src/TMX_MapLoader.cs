@@ -44,7 +44,6 @@ public class TMX_MapLoader : MonoBehaviour
         layer.offsetx = (float?)e.Attribute("offsetx") ?? 0;
         layer.offsety = (float?)e.Attribute("offsety") ?? 0;
         layer.width = (int)e.Attribute("width");
-        layer.height = (int)e.Attribute("height");
         XElement data = e.Element("data");
         if ((string)data.Attribute("encoding") != "csv")
         { throw new NotSupportedException("* layer '" + layer.name + "': only CSV data is read"); }

@@ -10,7 +10,6 @@ namespace TMX
         public float offsetx;
         public float offsety;
         public int width;
-        public int height;
         /// <summary>
         /// Gids row by row, flip bits included.
         /// </summary>

@@ -13,7 +13,7 @@ namespace InControl {
 		Dictionary<InputControlType, float> values = new Dictionary<InputControlType, float>();
 		Dictionary<InputControlType, float> previous = new Dictionary<InputControlType, float>();
 
-		public string Name { get; protected set; }
+		public string Name { get; }
 		public InputDeviceClass DeviceClass { get; protected set; }
 		public InputDeviceStyle DeviceStyle { get; protected set; }
 

@@ -12,7 +12,6 @@ namespace InControl {
 			Engine.onBeginFrame += update;
 		}
 
-		public static IReadOnlyList<InputDevice> Devices { get { return devices; } }
 		public static InputDevice ActiveDevice { get { return devices.Count > 0 ? devices[devices.Count - 1] : InputDevice.Null; } }
 
 		public static void AttachDevice(InputDevice device) {

@@ -2,5 +2,5 @@
 using UnityEngine;
 
 namespace InControl {
-	public enum Mouse { LeftButton = (int)KeyCode.Mouse0, RightButton = (int)KeyCode.Mouse1, MiddleButton = (int)KeyCode.Mouse2 }
+	public enum Mouse { LeftButton = (int)KeyCode.Mouse0, RightButton = (int)KeyCode.Mouse1 }
 }

@@ -8,15 +8,12 @@ namespace InControl {
 		readonly List<KeyCode> keys = new List<KeyCode>();
 		readonly List<InputControlType> controls = new List<InputControlType>();
 
-		public string Name { get; private set; }
 		public float Value { get; private set; }
 		internal float LastValue { get; private set; }
 		public bool IsPressed { get { return Value > 0; } }
 		public bool WasPressed { get { return Value > 0 && LastValue <= 0; } }
-		public bool WasReleased { get { return Value <= 0 && LastValue > 0; } }
 
-		internal PlayerAction(string name) {
-			Name = name;
+		internal PlayerAction() {
 		}
 
 		public void AddDefaultBinding(Key key) {

@@ -15,7 +15,7 @@ namespace InControl {
 		}
 
 		protected PlayerAction CreatePlayerAction(string name) {
-			PlayerAction action = new PlayerAction(name);
+			PlayerAction action = new PlayerAction();
 			actions.Add(action);
 			return action;
 		}

@@ -5,8 +5,8 @@ namespace InControl {
 	public class PlayerTwoAxisAction {
 		readonly PlayerAction negativeX, positiveX, negativeY, positiveY;
 
-		public float Sensitivity { get; set; } = 1;
-		public float StateThreshold { get; set; }
+		public float Sensitivity { get; } = 1;
+		public float StateThreshold { get; }
 
 		internal PlayerTwoAxisAction(PlayerAction negativeX, PlayerAction positiveX, PlayerAction negativeY, PlayerAction positiveY) {
 			this.negativeX = negativeX;

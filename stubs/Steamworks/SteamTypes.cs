@@ -6,8 +6,6 @@ namespace Steamworks
         public uint m_AppId;
 
         public AppId_t(uint value) { m_AppId = value; }
-        public static explicit operator AppId_t(uint value) { return new AppId_t(value); }
-        public static explicit operator uint(AppId_t id) { return id.m_AppId; }
     }
 
     public struct CGameID

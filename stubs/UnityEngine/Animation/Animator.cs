@@ -28,7 +28,6 @@ namespace UnityEngine
 
         [NonSerialized] StateData current, pending;
         [NonSerialized] float time;
-        [NonSerialized] Dictionary<string, float> floats;
 
         public string currentState { get { return current?.name; } }
 
@@ -53,8 +52,7 @@ namespace UnityEngine
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 
-        public void SetFloat(string name, float value) { (floats ??= new Dictionary<string, float>())[name] = value; }
-        public float GetFloat(string name) { return floats != null && floats.TryGetValue(name, out float v) ? v : 0f; }
+        public void SetFloat(string name, float value) { }
 
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour
         {
@@ -72,7 +70,7 @@ namespace UnityEngine
             return null;
         }
 
-        AnimatorStateInfo info(StateData s) { return new AnimatorStateInfo(s.name, time, s.length); }
+        AnimatorStateInfo info(StateData s) { return new AnimatorStateInfo(s.name); }
 
         void change(StateData s)
         {

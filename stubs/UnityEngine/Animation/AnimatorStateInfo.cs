@@ -5,14 +5,9 @@ namespace UnityEngine
     {
         readonly string stateName;
 
-        public float length { get; }
-        public float normalizedTime { get; }
-
-        internal AnimatorStateInfo(string stateName, float time, float length)
+        internal AnimatorStateInfo(string stateName)
         {
             this.stateName = stateName;
-            this.length = length;
-            normalizedTime = length > 0f ? time / length : 0f;
         }
 
         public bool IsName(string name) { return stateName == name; }

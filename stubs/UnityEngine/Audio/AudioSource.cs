@@ -7,11 +7,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         [NonSerialized] List<string> _played;
-
-        // Nothing sounds, so a clip started by Play() plays until Stop().
-        public bool isPlaying { get; private set; }
 
         // Host: names of the clips played, oldest first; the host may clear it.
         public List<string> played { get { return _played ??= new List<string>(); } }
@@ -26,9 +22,8 @@ namespace UnityEngine
         public void Play()
         {
             if (clip != null) played.Add(clip.name);
-            isPlaying = clip != null;
         }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
     }
 }

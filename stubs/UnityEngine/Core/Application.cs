@@ -6,8 +6,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string dataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "Assets");
-        public static string streamingAssetsPath { get; set; } = Path.Combine(dataPath, "StreamingAssets");
-        public static string persistentDataPath { get; set; } = Directory.GetCurrentDirectory();
+        public static string streamingAssetsPath { get; } = Path.Combine(dataPath, "StreamingAssets");
         public static string loadedLevelName { get { return Engine.sceneName; } }
         public static bool quitRequested { get; set; }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return _go; } }
         public Transform transform { get { return _go.transform; } }
-        public string tag { get { return _go.tag; } set { _go.tag = value; } }
+        public string tag { get { return _go.tag; } }
         public override string name
         {
             get { return _go != null ? _go.name : base.name; }
@@ -20,7 +20,6 @@ namespace UnityEngine
         public bool CompareTag(string t) { return _go.CompareTag(t); }
         public T GetComponent<T>() { return _go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return _go.GetComponent(type); }
-        public T[] GetComponents<T>() { return _go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return _go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _go.GetComponentsInChildren<T>(includeInactive); }
         public void GetComponentsInChildren<T>(List<T> result) { _go.GetComponentsInChildren(result); }

@@ -18,7 +18,7 @@ namespace UnityEngine
         static List<Routine> routines = new List<Routine>();
         static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
-        static int counter, building;
+        static int building;
         static float fixedTime;
         static string pendingScene;
 
@@ -26,7 +26,7 @@ namespace UnityEngine
         /// <summary>Raised each frame after Input is read, before Start, FixedUpdate and Update.</summary>
         public static event Action onBeginFrame;
         internal static event Action<float> onFixedStep, onAfterUpdate;
-        internal static event Action onBeforeGUI, onAfterGUI;
+        internal static event Action onBeforeGUI;
 
         public static IEnumerable<GameObject> objects { get { return all.FindAll(g => !g.isDestroyed); } }
         public static GameObject Find(string name) { return all.Find(g => !g.isDestroyed && g.name == name); }
@@ -122,7 +122,6 @@ namespace UnityEngine
             pass("LateUpdate");
             onBeforeGUI?.Invoke();
             pass("OnGUI");
-            onAfterGUI?.Invoke();
             resume(2);
             foreach (var d in destroys.ToArray())
                 if (d.Value <= Time.time && destroys.Remove(d)) destroyNow(d.Key);
@@ -175,7 +174,6 @@ namespace UnityEngine
 
         internal static void register(GameObject go)
         {
-            go.order = counter++;
             all.Add(go);
         }
 

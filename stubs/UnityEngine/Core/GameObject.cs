@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool isPrefab, dontDestroy;
-        [NonSerialized] internal int order;
         [NonSerialized] Transform _transform;
         [NonSerialized] internal bool _active = true;
 

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
 
         public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
-        public static void SetMouseButton(int button, bool down) { SetKey(KeyCode.Mouse0 + button, down); }
         public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
         public static void ReleaseAll() { held.Clear(); now.Clear(); last.Clear(); axes.Clear(); }
 

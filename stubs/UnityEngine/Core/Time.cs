@@ -11,7 +11,7 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1;
-        public static float fixedDeltaTime { get; set; } = 1 / 60f;
+        public static float fixedDeltaTime { get; } = 1 / 60f;
         public static int frameCount { get; private set; }
 
         internal static void advance()

@@ -3,10 +3,5 @@ namespace UnityEngine.EventSystems
 {
     public class BaseEventData
     {
-        readonly EventSystem eventSystem;
-
-        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
-
-        public GameObject selectedObject { get { return eventSystem.currentSelectedGameObject; } }
     }
 }

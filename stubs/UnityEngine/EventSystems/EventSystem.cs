@@ -26,7 +26,7 @@ namespace UnityEngine.EventSystems
             if (selected == this.selected) return;
             this.selected = selected;
             if (selected == null) return;
-            BaseEventData data = new BaseEventData(this);
+            BaseEventData data = new BaseEventData();
             foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>())
                 if (!(h is Behaviour b) || b.isActiveAndEnabled) h.OnSelect(data);
         }

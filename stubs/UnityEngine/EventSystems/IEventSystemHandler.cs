@@ -3,5 +3,5 @@ namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { }
 }

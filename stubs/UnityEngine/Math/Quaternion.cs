@@ -25,32 +25,6 @@ namespace UnityEngine
         }
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        // Angles in degrees, each in 0..360, read back from the rotation matrix.
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float sx = -2f * (y * z - w * x);
-                float ax, ay, az;
-                if (Math.Abs(sx) < 0.99999f)
-                {
-                    ax = (float)Math.Asin(sx);
-                    ay = (float)Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
-                    az = (float)Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
-                }
-                else
-                {
-                    ax = (float)Math.PI / 2 * Math.Sign(sx);
-                    ay = (float)Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
-                    az = 0;
-                }
-                return new Vector3(wrap(ax * Mathf.Rad2Deg), wrap(ay * Mathf.Rad2Deg), wrap(az * Mathf.Rad2Deg));
-            }
-            set { this = Euler(value); }
-        }
-
-        static float wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a + 0f; }
-
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
         public static Quaternion Inverse(Quaternion q)
@@ -83,10 +57,5 @@ namespace UnityEngine
             Vector3 t = 2f * Vector3.Cross(u, v);
             return v + q.w * t + Vector3.Cross(u, t);
         }
-
-        public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-
-        public override string ToString() { return Mathf.join("F1", x, y, z, w); }
     }
 }

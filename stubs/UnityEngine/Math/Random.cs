@@ -10,6 +10,5 @@ namespace UnityEngine
         public static float value => r.Next(0x1000001) / 16777216f;
 
         public static float Range(float min, float max) { return min + (max - min) * value; }
-        public static int Range(int min, int max) { return min < max ? r.Next(min, max) : min; }
     }
 }

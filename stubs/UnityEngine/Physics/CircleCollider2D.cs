@@ -24,16 +24,14 @@ namespace UnityEngine
             return (point - centre).sqrMagnitude <= r * r;
         }
 
-        internal override bool cast(Vector2 o, Vector2 d, out float t, out Vector2 n)
+        internal override bool cast(Vector2 o, Vector2 d, out float t)
         {
             Vector2 c = centre, m = o - c;
             float r = worldRadius, b = Vector2.Dot(m, d), q = m.sqrMagnitude - r * r, disc = b * b - q;
             t = 0;
-            n = -d;
             if (q <= 0) return true;
             if (b > 0 || disc < 0) return false;
             t = -b - (float)Math.Sqrt(disc);
-            n = (o + d * t - c).normalized;
             return true;
         }
     }

@@ -46,13 +46,12 @@ namespace UnityEngine
         }
         internal static bool inside(Vector2 p, Vector2 min, Vector2 max) { return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y; }
 
-        // Ray from o along the unit (or zero) direction d: entry distance t (0 when o is inside) and the surface normal.
-        internal virtual bool cast(Vector2 o, Vector2 d, out float t, out Vector2 n)
+        // Ray from o along the unit (or zero) direction d: entry distance t (0 when o is inside).
+        internal virtual bool cast(Vector2 o, Vector2 d, out float t)
         {
             aabb(out Vector2 min, out Vector2 max);
             float near = 0, far = float.MaxValue;
             t = 0;
-            n = -d;
             for (int i = 0; i < 2; i++)
             {
                 float oi = i == 0 ? o.x : o.y, di = i == 0 ? d.x : d.y, lo = i == 0 ? min.x : min.y, hi = i == 0 ? max.x : max.y;
@@ -63,11 +62,7 @@ namespace UnityEngine
                 }
                 float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
                 if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-                if (t1 > near)
-                {
-                    near = t1;
-                    n = i == 0 ? new Vector2(-Math.Sign(di), 0) : new Vector2(0, -Math.Sign(di));
-                }
+                if (t1 > near) near = t1;
                 far = Math.Min(far, t2);
                 if (near > far) return false;
             }

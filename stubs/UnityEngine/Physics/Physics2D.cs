@@ -46,8 +46,8 @@ namespace UnityEngine
             Vector2 d = direction.normalized;
             RaycastHit2D best = new RaycastHit2D();
             foreach (Collider2D c in query(layerMask))
-                if (c.cast(origin, d, out float t, out Vector2 n) && t <= distance && (best.collider == null || t < best.distance))
-                    best = new RaycastHit2D { collider = c, point = origin + d * t, normal = n, distance = t };
+                if (c.cast(origin, d, out float t) && t <= distance && (best.collider == null || t < best.distance))
+                    best = new RaycastHit2D { collider = c, point = origin + d * t, distance = t };
             return best;
         }
 

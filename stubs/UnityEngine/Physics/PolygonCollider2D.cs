@@ -35,10 +35,9 @@ namespace UnityEngine
             return inside;
         }
 
-        internal override bool cast(Vector2 o, Vector2 d, out float t, out Vector2 n)
+        internal override bool cast(Vector2 o, Vector2 d, out float t)
         {
             t = 0;
-            n = -d;
             if (OverlapPoint(o)) return true;
             Vector2[] w = world();
             bool hit = false;
@@ -51,8 +50,6 @@ namespace UnityEngine
                 if (s < 0 || u < 0 || u > 1 || (hit && s >= t)) continue;
                 hit = true;
                 t = s;
-                n = new Vector2(e.y, -e.x).normalized;
-                if (Vector2.Dot(n, d) > 0) n = -n;
             }
             return hit;
         }

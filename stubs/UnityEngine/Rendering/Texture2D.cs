@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { RGBA32, ARGB32, RGB24 }
+    public enum TextureFormat { RGBA32 }
 
     public class Texture2D : Object
     {
@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
         public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, pixels.Length); }
 
         // RGBA 8-bit PNG, rows from the top, no filtering.
         public byte[] EncodeToPNG()

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not its code): the styles of a font.
 namespace UnityEngine
 {
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { }
 }

@@ -3,6 +3,5 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : Behaviour
     {
-        public Color color = Color.white;
     }
 }

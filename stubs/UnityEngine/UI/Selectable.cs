@@ -6,14 +6,13 @@ namespace UnityEngine.UI
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public ColorBlock colors = ColorBlock.defaultColorBlock;
+        public ColorBlock colors;
         public Graphic targetGraphic;
 
         // The target graphic as an Image; without one, the Image on this object.
         public Image image
         {
             get { return targetGraphic != null ? targetGraphic as Image : GetComponent<Image>(); }
-            set { targetGraphic = value; }
         }
 
         // Enabled selectables on live, active objects, in creation order (what navigation moves among).

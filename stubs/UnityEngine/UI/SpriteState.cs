@@ -6,6 +6,5 @@ namespace UnityEngine.UI
     [Serializable]
     public struct SpriteState
     {
-        public Sprite highlightedSprite, pressedSprite, disabledSprite;
     }
 }

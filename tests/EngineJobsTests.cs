@@ -53,7 +53,7 @@ public class EngineJobsTests
         // The same effects on the example's objects: the hero's fly, the statue's prompt, the skull's bubble and dots.
         TestWorld.start("map01");
         Transform fly = TestWorld.hero.fly;
-        NpcBuy statue = Engine.objects.Select(g => g.GetComponent<NpcBuy>()).First(n => n != null);
+        NpcBuy statue = TestWorld.live<NpcBuy>().First();
         TestWorld.hold(60, KeyCode.RightArrow);
         TestWorld.step(20);
         Assert.InRange(TestWorld.hero.transform.position.x - fly.position.x, 0, .5f);
@@ -64,7 +64,7 @@ public class EngineJobsTests
         TestWorld.step(30);
         TestWorld.hold(8, KeyCode.RightArrow);
         TestWorld.step(20);
-        NpcSkull skull = Engine.objects.Select(g => g.GetComponent<NpcSkull>()).First(n => n != null);
+        NpcSkull skull = TestWorld.live<NpcSkull>().Single();
         Assert.InRange(skull.obj.transform.localScale.x, .2f, .8f);
         float[] dots = skull.dots.GetComponentsInChildren<SpriteRenderer>().Select(d => d.transform.localScale.x).ToArray();
         Assert.True(dots[0] > dots[1] && dots[1] > dots[2]);

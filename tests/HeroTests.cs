@@ -7,7 +7,6 @@ public class HeroTests
 {
     const KeyCode right = KeyCode.RightArrow, left = KeyCode.LeftArrow, jump = KeyCode.Space, fire = KeyCode.Z;
     static Vector3 pos { get { return hero.transform.position; } }
-    static T[] live<T>() where T : Component { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c).ToArray(); }
 
     /// <summary>From the start, over the wall block into the secret area: the chest on the left, its slime between.</summary>
     static void enterSecret()

@@ -11,7 +11,6 @@ public class LevelFlowTests
 {
     const KeyCode right = KeyCode.RightArrow, left = KeyCode.LeftArrow, jump = KeyCode.Space, action = KeyCode.DownArrow;
     static GameObject selected { get { return EventSystem.current.currentSelectedGameObject; } }
-    static T[] live<T>() where T : Component { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c).ToArray(); }
 
     [Fact]
     public void pauseStopsTimeResumesAndLeavesToTheMenu()

@@ -74,5 +74,7 @@ static class TestWorld
     public static void press(params KeyCode[] keys) { hold(1, keys); }
 
     public static T find<T>(string name) where T : Component { return Engine.Find(name).GetComponent<T>(); }
+    /// <summary>The components of type T on objects active in the scene.</summary>
+    public static T[] live<T>() where T : Component { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c).ToArray(); }
     public static Player hero { get { return find<Player>(Scenes.hero); } }
 }

@@ -318,7 +318,7 @@ internal static class MapScene
         n.but = child(g, "but", "but", true, 0, .7f);
         n.text = bubble(g, out n.obj, 1);
         n.obj.AddComponent<ObjScale>();
-        n.bg = sr(n.obj, "bubble");
+        n.bg = sr(obj("bg", n.obj), "bubble");
         n.left = sr(obj("left", n.obj), "bubbleL");
         n.right = sr(obj("right", n.obj), "bubbleR");
         n.dots = obj("dots", n.obj);

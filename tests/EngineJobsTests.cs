@@ -52,6 +52,7 @@ public class EngineJobsTests
 
         // The same effects on the example's objects: the hero's fly, the statue's prompt, the skull's bubble and dots.
         TestWorld.start("map01");
+        LocalizationManager.language = "en";
         Transform fly = TestWorld.hero.fly;
         NpcBuy statue = TestWorld.live<NpcBuy>().First();
         TestWorld.hold(60, KeyCode.RightArrow);
@@ -68,6 +69,15 @@ public class EngineJobsTests
         Assert.InRange(skull.obj.transform.localScale.x, .2f, .8f);
         float[] dots = skull.dots.GetComponentsInChildren<SpriteRenderer>().Select(d => d.transform.localScale.x).ToArray();
         Assert.True(dots[0] > dots[1] && dots[1] > dots[2]);
+        // Once the bubble has grown, each next line stretches only its background to that line's text.
+        for (int line = 1; line < 3; line++)
+        {
+            TestWorld.step(60);
+            TestWorld.press(KeyCode.DownArrow);
+            Assert.Equal(Vector3.one, skull.obj.transform.localScale);
+            Assert.Equal(Vector3.one, skull.text.transform.localScale);
+            Assert.Equal(2 * (skull.text.GetComponent<Renderer>().bounds.size.x + .15f), skull.bg.transform.localScale.x, 3);
+        }
     }
 
     [Fact]

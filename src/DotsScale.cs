@@ -33,9 +33,8 @@ public class DotsScale : MonoBehaviour {
 	}
 	private void apply(SpriteRenderer spt, Vector3 scale, float t2) {
 		spt.transform.localScale = scale * curve.Evaluate((t-t2) / time);
-		// One timer stops every dot. With timeDisable 1, dot 2 freezes at the curve value for
-		// 0.34.
-		if(timeDisable > 0 && t >= timeDisable) {
+		// Stops once the last dot, lagging 0.33 s each, has also run timeDisable.
+		if(timeDisable > 0 && t >= timeDisable + (dots.Length - 1) * 0.33f) {
 			enabled = false;
 		}
 	}

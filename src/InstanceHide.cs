@@ -138,7 +138,7 @@ public class InstanceHide : MonoBehaviour, ItmxObject, ItmxLayer, IUnicId
     public bool tryAndAdd(GameObject obj)
     {
         Collider2D collider = GetComponent<Collider2D>();
-        if (collider.OverlapPoint(transform.position))
+        if (collider.OverlapPoint(obj.transform.position))
         {
             List<GameObject> list = new List<GameObject>(vActive);
             list.Add(obj);

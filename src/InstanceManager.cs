@@ -165,8 +165,11 @@ public class InstanceManager : MonoBehaviour
         if (id <= 0)
         { return null; }
 
-        // Only the first tileset is read, indexed by id minus its firstgid.
-        return (vTileset[0].obj as TilesetSprite).sprites[id - vTileset[0].firstgid];
+        // The tileset is the last one whose firstgid is not past id (Tiled lists them in firstgid
+        // order), indexed by id minus its firstgid.
+        int k = vTileset.Length - 1;
+        while (k > 0 && vTileset[k].firstgid > id) k--;
+        return (vTileset[k].obj as TilesetSprite).sprites[id - vTileset[k].firstgid];
     }
 
 

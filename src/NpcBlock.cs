@@ -8,8 +8,8 @@ public class NpcBlock : MonoBehaviour {
         if (col.CompareTag("Player"))
 		{
 			// Deactivates itself, so it fires once. It needs an NpcSkull in a parent.
-			gameObject.SetActive(false);
 			GetComponentInParent<NpcSkull>().interationBlock();
+			gameObject.SetActive(false);
 		}
 	}
 }

@@ -33,7 +33,7 @@ public class NpcDoor : Interactive, IUnicId, IInstanceObject {
     {
         Player boy = col.GetComponentInParent<Player>();
         // The key is used on entering the trigger, not on pressing the action button.
-        if (boy.statusHud.useKey()) {
+        if (locked && boy.statusHud.useKey()) {
             SavePoint.addEvent(unicId, 0);
             unlockDoor(true);
             

@@ -263,8 +263,8 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 		anim.Play("die");
 		this.onHit();
 		this.Invoke("reload", .2f);
-        float distanceFromLastSave = Vector3.Distance(NpcDoor.singleton.transform.position, this.transform.position);
-        if (distanceFromLastSave < 5f)
+        float distanceFromDoor = NpcDoor.singleton ? Vector3.Distance(NpcDoor.singleton.transform.position, this.transform.position) : Mathf.Infinity;
+        if (distanceFromDoor < 5f)
 		{
 			SteamStatsAndAchievements.unlockAchievement(TAchievements.diedNear);
 		}

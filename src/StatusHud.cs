@@ -53,7 +53,7 @@ public class StatusHud : Status, IAddHit {
 	}
 
 	public void setCap(int n) {
-		hud.setCaps(SavePoint.numCaps);
+		hud.setCaps(n);
 	}
 	public void addCap(int n) {
 		// Each cap also adds 12 coins, so 2 caps add 24, still capped at 99.

@@ -142,7 +142,7 @@ internal class SteamStatsAndAchievements : MonoBehaviour
         ),
         new Achievement(TAchievements._10KillBatsFigth,
             delegate(SteamStatsAndAchievements o){
-                return o.numKillBatsFight >= 5;
+                return o.numKillBatsFight >= 10;
             }
         ),
 
@@ -486,9 +486,12 @@ internal class SteamStatsAndAchievements : MonoBehaviour
 
     /// <summary>
     /// The lookup is by enum value, so it relies on vAchievements following TAchievements order.
+    /// Calls are ignored until stats are loaded, as the received stats would overwrite the flag.
     /// </summary>
     public static void unlockAchievement(TAchievements achievement)
     {
+        if (!singleton.bStatsValid)
+            return;
         singleton.unlockAchievement(singleton.vAchievements[(int)achievement]);
 
     }

@@ -66,6 +66,14 @@ public class InputAndSteamTests
         Assert.Contains("[X] _500kills", GUILayout.shown);
         Assert.Contains("[  ] killAll", GUILayout.shown);
 
+        // Bats killed while they chase: ten for the fight achievement, five are not enough.
+        for (uint bat = 1; bat <= 10; bat++)
+        {
+            StatsCurrent.setKillBat(true, bat);
+            Engine.Step();
+            Assert.Equal(bat == 10, SteamUserStats.GetAchievement("_10KillBatsFigth", out achieved) && achieved);
+        }
+
         SaveMaster.saveSlot.normalLevels[0].status = 2;
         stats.onGameStateChange(TGameState.gameReset);
         Assert.Equal((0, 0), (stats.totalKills, stats.totalCoins));

@@ -46,8 +46,8 @@ public class Bat : Pawn, ICollider2DCheck, IStatus, IUnicId {
 			Destroy(gameObject);
 			return;
 		}
-		StatsCurrent.seBat();
-		StatsCurrent.singleton.maxEnimies++;
+		StatsCurrent.setBat();
+		StatsCurrent.singleton.maxEnemies++;
 		enabled = false;
 	}
 	void FixedUpdate() {

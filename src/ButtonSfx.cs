@@ -52,13 +52,13 @@ public class ButtonSfx : MonoBehaviour, IPointerEnterHandler, ISelectHandler
             return;
         }
 
-        Toggle toogle = GetComponent<Toggle>();
-        if (toogle != null)
+        Toggle toggle = GetComponent<Toggle>();
+        if (toggle != null)
         {
             // Toggles inside a Dropdown are its items; they add no sound and disable this
             // component on the first pointer enter.
             if(GetComponentInParent<Dropdown>() == null)
-            { toogle.onValueChanged.AddListener(sfxSubmit3); }
+            { toggle.onValueChanged.AddListener(sfxSubmit3); }
             else
             { usePointEnter = false; }
             return;

@@ -82,7 +82,7 @@ public class InstanceHide : MonoBehaviour, ItmxObject, ItmxLayer, IUnicId
     {
         if (!lData.name.StartsWith("hide")) return null;
 
-        Transform layer = InstanceManager.newOjb(lData.name, parent);
+        Transform layer = InstanceManager.newObj(lData.name, parent);
         layer.position = new Vector3(lData.offsetx, lData.offsety, InstanceTable.zLayer);
         obj.instanceMap.layers.Add(layer);
 

@@ -31,7 +31,7 @@ public class InstanceLine : MonoBehaviour, ItmxObject
     #region - private -
     Transform newPoint(string name, Vector2 offset)
     {
-        Transform point = InstanceManager.newOjb(name, transform);
+        Transform point = InstanceManager.newObj(name, transform);
         point.position = transform.position + (Vector3)offset;
         return point;
     }

@@ -91,7 +91,7 @@ public class InstanceManager : MonoBehaviour
 
         foreach (TMX.ObjectGroup gOBJ in map.objectGroups) //intini objets
         {
-            Transform objs = newOjb(gOBJ.name, instanceMap.transform);
+            Transform objs = newObj(gOBJ.name, instanceMap.transform);
 
             // Empty groups still get a container.
             if (gOBJ.objects == null)
@@ -174,7 +174,7 @@ public class InstanceManager : MonoBehaviour
 
 
 
-    public static Transform newOjb(string name, Transform parent)
+    public static Transform newObj(string name, Transform parent)
     {
         Transform newObj = new GameObject(name).transform;
         // The new object keeps its world position at the origin.

@@ -123,7 +123,7 @@ public class InstanceTable : ScriptableObject
             { Debug.LogWarning("* '" + onLayers[i].name + "' não é do tipo ITmxLayer!"); }
         }
 
-        layer = InstanceManager.newOjb(lData.name, parent);
+        layer = InstanceManager.newObj(lData.name, parent);
         layer.position = new Vector3(lData.offsetx, lData.offsety, zLayer);
         // Only default layers are added to instanceMap.layers.
         obj.instanceMap.layers.Add(layer);

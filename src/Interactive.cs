@@ -10,7 +10,7 @@ public class Interactive : MonoBehaviour {
 
 	public virtual void onEnter() { }
 	public virtual void onExit() { }
-	public virtual void onIntection() { }
+	public virtual void onInteraction() { }
 
 	public void init() {
 		but.SetActive(false);
@@ -23,7 +23,7 @@ public class Interactive : MonoBehaviour {
 		}
 		if (col != null && InputGame.action.WasPressed) {
 			but.SetActive(false);
-			onIntection();
+			onInteraction();
 		}
 	}
 

@@ -8,7 +8,7 @@ public class NpcBlock : MonoBehaviour {
         if (col.CompareTag("Player"))
 		{
 			// Deactivates itself, so it fires once. It needs an NpcSkull in a parent.
-			GetComponentInParent<NpcSkull>().interationBlock();
+			GetComponentInParent<NpcSkull>().interactionBlock();
 			gameObject.SetActive(false);
 		}
 	}

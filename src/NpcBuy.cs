@@ -61,7 +61,7 @@ public class NpcBuy : Interactive, IUnicId, IInstanceObject {
 	public override void onExit() {
 	}
 
-	public override void onIntection() {
+	public override void onInteraction() {
         Player boy = col.GetComponentInParent<Player>();
         if (boy && boy.status.isAlive) {
 			// payCoins is checked last, so coins are only spent when a save is allowed.

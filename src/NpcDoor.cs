@@ -52,7 +52,7 @@ public class NpcDoor : Interactive, IUnicId, IInstanceObject {
         }
     }
 
-    public override void onIntection() {
+    public override void onInteraction() {
         Player boy = col.GetComponentInParent<Player>();
         if(locked) {
             // Still locked: only the prompt is shown again.
@@ -60,7 +60,7 @@ public class NpcDoor : Interactive, IUnicId, IInstanceObject {
         } else if (boy && boy.status.isAlive) {
 			// Achievements are checked before the next level loads, then progress is saved.
 			StatsCurrent.checkAchievements_endLevel(SavePoint.numCaps >= 3);
-			boy.statusHud.chechAchievements_endLevel();
+			boy.statusHud.checkAchievements_endLevel();
             SaveMaster.loadNextLevel(SavePoint.numCaps);
 			SaveMaster.save();
         }

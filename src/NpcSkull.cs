@@ -29,13 +29,13 @@ public class NpcSkull : Interactive {
 		obj.SetActive(false);
 	}
 
-	public void interationBlock() {
+	public void interactionBlock() {
 		// Starts the dialogue without an action press.
 		but.SetActive(false);
-		onIntection();
+		onInteraction();
 	}
 
-	public override void onIntection() {
+	public override void onInteraction() {
 		id++;
 		setLine();
 	}

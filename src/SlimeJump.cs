@@ -66,7 +66,7 @@ public class SlimeJump : Pawn, ICollider2DCheck, IStatus, IUnicId
 			Destroy(this.gameObject);
 			return;
 		}
-		StatsCurrent.singleton.maxEnimies++;
+		StatsCurrent.singleton.maxEnemies++;
 		this.tJump = delayJump;
 	}
 

@@ -34,7 +34,7 @@ public class SlimeStep : Pawn, ICollider2DCheck, IStatus, IUnicId
 			Destroy(this.gameObject);
 			return;
 		}
-		StatsCurrent.singleton.maxEnimies++;
+		StatsCurrent.singleton.maxEnemies++;
 	}
 
 	void Update()

@@ -15,7 +15,7 @@ public class StatsCurrent {
 	/// <summary>
 	/// Counted by each enemy's Start.
 	/// </summary>
-	public int maxEnimies;
+	public int maxEnemies;
 	public List<uint> lureBats = new List<uint>();
 	public List<uint> killBatsFlying = new List<uint>();
 	public List<uint> killBatsFight = new List<uint>();
@@ -30,7 +30,7 @@ public class StatsCurrent {
 			singleton = new StatsCurrent();
 			numPayLifes = 0;
 		} else {
-			singleton.maxEnimies = 0;
+			singleton.maxEnemies = 0;
 			singleton.kills = 0;
 			singleton.bats = 0;
 		}
@@ -57,7 +57,7 @@ public class StatsCurrent {
 	/// <summary>
 	/// A bat is in the level.
 	/// </summary>
-	public static void seBat() {
+	public static void setBat() {
 		singleton.bats++;
 	}
 	public static void setLureBat(uint unicId) {
@@ -100,6 +100,6 @@ public class StatsCurrent {
 		if (s.lureBats.Count == 0) SteamStatsAndAchievements.unlockAchievement(TAchievements.noLureBats);
 		if (s.views == 0) SteamStatsAndAchievements.unlockAchievement(TAchievements.stealth);
 		if (s.arrows == 0) SteamStatsAndAchievements.unlockAchievement(TAchievements.noShot);
-		if (s.maxEnimies > 0 && s.kills >= s.maxEnimies) SteamStatsAndAchievements.unlockAchievement(TAchievements.killAll);
+		if (s.maxEnemies > 0 && s.kills >= s.maxEnemies) SteamStatsAndAchievements.unlockAchievement(TAchievements.killAll);
 	}
 }

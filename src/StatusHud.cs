@@ -65,7 +65,7 @@ public class StatusHud : Status, IAddHit {
 		hud.flash();
 	}
 
-	public void chechAchievements_endLevel() {
+	public void checkAchievements_endLevel() {
 		// 99 is the clamp maximum, so this needs a full purse.
 		if(numCoins == 99) {
 			SteamStatsAndAchievements.unlockAchievement(TAchievements._99x);

@@ -14,7 +14,7 @@ public class TilesetBorderGen : MonoBehaviour {
 
     int tilesW;
     int tilesH;
-    Texture2D text;
+    Texture2D texture;
 
 
     [ContextMenu(  "Gen tilesetBorder.png"  )]
@@ -25,7 +25,7 @@ public class TilesetBorderGen : MonoBehaviour {
         tilesH = tileset.height / h;
 
         // The output uses the source format, which CopyTexture requires.
-        text = new Texture2D((w+2) * tilesW, (h+2) * tilesH, tileset.format, false);
+        texture = new Texture2D((w+2) * tilesW, (h+2) * tilesH, tileset.format, false);
 
         for ( int x = 0; x < tilesW; x++ ) {
 
@@ -70,11 +70,11 @@ public class TilesetBorderGen : MonoBehaviour {
         }
 
         // This writes into the project's Assets folder and replaces any earlier file.
-        File.WriteAllBytes( Application.dataPath + "/tilesetBorder.png" , text.EncodeToPNG() );
+        File.WriteAllBytes( Application.dataPath + "/tilesetBorder.png" , texture.EncodeToPNG() );
     }
 
     void copy( int x, int y, int w, int h, int x2, int y2 ) {
-        Graphics.CopyTexture( tileset, 0,0, x, y, w, h, text, 0, 0, x2, y2 );
+        Graphics.CopyTexture( tileset, 0,0, x, y, w, h, texture, 0, 0, x2, y2 );
     }
 
     [ContextMenu("Save screen.png")]

@@ -62,9 +62,9 @@ public class Collider2DCheck : MonoBehaviour {
 		if (objCollider is CircleCollider2D) {
 			// Uses the collider's radius or size without transform scale. A box is checked
 			// unrotated.
-			return Physics2D.OverlapCircle((objCollider as CircleCollider2D).bounds.center, (objCollider as CircleCollider2D).radius, layerMask);
+			return Physics2D.OverlapCircle(objCollider.bounds.center, (objCollider as CircleCollider2D).radius, layerMask);
 		} else if (objCollider is BoxCollider2D) {
-			return Physics2D.OverlapBox ((objCollider as BoxCollider2D).bounds.center, (objCollider as BoxCollider2D).size, 0, layerMask);
+			return Physics2D.OverlapBox (objCollider.bounds.center, (objCollider as BoxCollider2D).size, 0, layerMask);
 		}
 		return null;
 	}

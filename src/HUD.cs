@@ -93,7 +93,7 @@ public class HUD : MonoBehaviour
     public void setKey(int num)
     {
         // A negative num hides the key; values other than 0 and 1 keep the current sprite.
-        key.gameObject.SetActive(num >= 0 ? true : false);
+        key.gameObject.SetActive(num >= 0);
  
         if (num == 0)
         { key.sprite = keyNo; }

@@ -100,7 +100,7 @@ public class InstanceHide : MonoBehaviour, ItmxObject, ItmxLayer, IUnicId
         {
             // Goes straight to the saved list, skipping the checkpoint, when bSave is set or the
             // area holds a chest.
-            if (bSave || (!bSave && bChest))
+            if (bSave || bChest)
                 SavePoint.addPermanentEvent(unicId);
 
             // Disabling the collider makes the reveal fire once.

@@ -62,10 +62,10 @@ public class InstanceManager : MonoBehaviour
         float W = map.width / 2f;
         float H = map.height / 2f;
 
-        bg.setRect(bg.top, W / 2, (float)12.5, W + 100, 50);
+        bg.setRect(bg.top, W / 2, 12.5f, W + 100, 50);
         bg.setRect(bg.bot, W / 2, -H - 12.5f, W + 100, 50);
-        bg.setRect(bg.left, -(float)12.5, -H / 2, 50, H + 100);
-        bg.setRect(bg.right, W + (float)12.5, -H / 2, 50, H + 100);
+        bg.setRect(bg.left, -12.5f, -H / 2, 50, H + 100);
+        bg.setRect(bg.right, W + 12.5f, -H / 2, 50, H + 100);
     }
     private void instantiateMap()
     {
@@ -116,7 +116,6 @@ public class InstanceManager : MonoBehaviour
         
         // One TileData is reused for every tile, so handlers must copy any values they keep.
         TileData tData = new TileData();
-        float z = 0;
         Vector3 pos = Vector3.zero;
 
         foreach (TMX.Layer layer in map.layers) //intini tiles
@@ -151,7 +150,6 @@ public class InstanceManager : MonoBehaviour
                     instanceTable.instantiateTile(this, tData);
                 }
             }
-            z -= 0.1f;
         }
     }
 
@@ -161,8 +159,7 @@ public class InstanceManager : MonoBehaviour
     {
         TMX.Tileset[] vTileset = map.tilesets;
 
-        // Id is unsigned, so this only rejects 0.
-        if (id <= 0)
+        if (id == 0)
         { return null; }
 
         // The tileset is the last one whose firstgid is not past id (Tiled lists them in firstgid

@@ -17,7 +17,7 @@ public class InstanceMushroom : MonoBehaviour, ITmxTile
     {
         if (tile == tData.tile)
         {
-            InstanceMushroom instance = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
+            Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
             return true;
         }
         return InstanceTile.listIgnore(ignoreTiles, tData.tile);

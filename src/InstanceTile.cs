@@ -17,10 +17,10 @@ public class InstanceTile : MonoBehaviour, ITmxTile
         if (tile == tData.tile)
         {
             InstanceTile instance = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
-            IUnicId unicId = (instance.GetComponent(typeof(IUnicId)) as IUnicId);
+            IUnicId unicId = instance.GetComponent(typeof(IUnicId)) as IUnicId;
             if (unicId != null) unicId.unicId = tData.unicId;
 
-            IInstanceObject instObj = (instance.GetComponent(typeof(IInstanceObject)) as IInstanceObject);
+            IInstanceObject instObj = instance.GetComponent(typeof(IInstanceObject)) as IInstanceObject;
             if (instObj != null) instObj.onInstanceObject(manager, tData);
             return true;
         }

@@ -310,7 +310,7 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
         {
             this.actor.stMove.play();
         }
-		SpriteAnim spr = Instantiate(this.prefSplash, pos, Quaternion.identity) as SpriteAnim;
+		SpriteAnim spr = Instantiate(this.prefSplash, pos, Quaternion.identity);
 		spr.gameObject.SetActive(true);
 		Destroy(spr.gameObject, 0.8f);
 	}

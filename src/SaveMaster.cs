@@ -45,7 +45,7 @@ public class SaveMaster : MonoBehaviour
 	public static string getLevelName(int i)
 	{
 		// Index 0 gives "map01"; index 9 gives "map10".
-		return string.Format("map{0:00}", (1 + i));
+		return string.Format("map{0:00}", 1 + i);
 	}
 
 	public static void reset()

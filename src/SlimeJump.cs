@@ -92,7 +92,7 @@ public class SlimeJump : Pawn, ICollider2DCheck, IStatus, IUnicId
 			this.rigb.gravityScale = .4f;
 			// Buoyancy grows with depth below the recorded surface: 0.5 units down gives an upward
 			// force of 150.
-			this.rigb.AddForce(Vector2.up * (this.pWater.y - (this.transform.position.y)) * 300);
+			this.rigb.AddForce(Vector2.up * (this.pWater.y - this.transform.position.y) * 300);
 		}
 		else
 		{
@@ -155,7 +155,7 @@ public class SlimeJump : Pawn, ICollider2DCheck, IStatus, IUnicId
 
 	private void splash()
 	{
-		SpriteAnim spr = Instantiate(this.prefSplash, this.pWater, Quaternion.identity) as SpriteAnim;
+		SpriteAnim spr = Instantiate(this.prefSplash, this.pWater, Quaternion.identity);
 		spr.gameObject.SetActive(true);
 		Destroy(spr.gameObject, 0.8f);
 	}

@@ -561,7 +561,6 @@ internal class SteamStatsAndAchievements : MonoBehaviour
             numChests = 0;
             numAchievements = 0;
 
-            numAchievements = 0;
             SaveMaster.reset();
 
         }

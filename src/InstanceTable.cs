@@ -55,22 +55,15 @@ public class InstanceTable : ScriptableObject
             { Debug.LogWarning("* '" + onTileObjects[i].name + "' não é do tipo ITmxObject!"); }
         }
 
-
-
-
-
-
-
-
-            // An unhandled tile object becomes a sprite using the object's position, scale,
-            // rotation and flips.
-            SpriteRenderer tileObj    = Instantiate(prefTileObject, oData.pos, Quaternion.identity, parent);
-            tileObj.transform.localScale = oData.scale;
-            tileObj.transform.Rotate(oData.eulerAngles);
-            tileObj.name = string.IsNullOrEmpty(oData.name) ? "tile" : oData.name;
-            tileObj.flipX = oData.flipX;
-            tileObj.flipY = oData.flipY;
-            tileObj.sprite = oData.tile;
+        // An unhandled tile object becomes a sprite using the object's position, scale,
+        // rotation and flips.
+        SpriteRenderer tileObj = Instantiate(prefTileObject, oData.pos, Quaternion.identity, parent);
+        tileObj.transform.localScale = oData.scale;
+        tileObj.transform.Rotate(oData.eulerAngles);
+        tileObj.name = string.IsNullOrEmpty(oData.name) ? "tile" : oData.name;
+        tileObj.flipX = oData.flipX;
+        tileObj.flipY = oData.flipY;
+        tileObj.sprite = oData.tile;
     }
     public static Collider2D instantiateCollider(Transform parent, TMX.Object oData, BoxCollider2D prefBox, PolygonCollider2D prefPoly)
     {
